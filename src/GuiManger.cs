@@ -113,10 +113,9 @@ public class GuiManger : MonoBehaviour {
         AllPrefebValueInstilize();
     }	
 	/// <summary>
-	/// Key input is polled in FixedUpdate, which may run zero or several times per frame, so a
-	/// single press of Escape can be missed.
+	/// Key input is polled in Update, once a frame, so each press of Escape is handled once.
 	/// </summary>
-	void FixedUpdate () {
+	void Update () {
         if(Input.GetKeyDown(KeyCode.Escape))
         {
           Debug.Log("ESCAP PRESS");
@@ -230,7 +229,7 @@ public class GuiManger : MonoBehaviour {
             }
             else
             {
-                musiccheckFun(false, 1,true);
+                musiccheckFun(false, 0,true);
             }
             
         }
@@ -301,7 +300,8 @@ public class GuiManger : MonoBehaviour {
                 SaveMeButtFun();
                 break;
             case "PowerMeg":
-                StartCoroutine(MegnaticPowerFalse());
+                StopCoroutine("MegnaticPowerFalse");
+                StartCoroutine("MegnaticPowerFalse");
                 break;
             case "BallPhysics":
                 Ball_Physics();
@@ -530,7 +530,7 @@ public class GuiManger : MonoBehaviour {
             GamePanal[3].SetActive(true);
             GameBlocks.SetActive(true);
             StartCoroutine(StartGame());
-            StartCoroutine(GameTime());
+            StartCoroutine("GameTime");
         }
     }
     IEnumerator StartAnimationInstruction()
@@ -545,7 +545,7 @@ public class GuiManger : MonoBehaviour {
         InstructionText1.gameObject.SetActive(false);
         GameBlocks.SetActive(true);
         StartCoroutine(StartGame());
-        StartCoroutine(GameTime());        
+        StartCoroutine("GameTime");        
     }
     /// <summary>
     /// The ball appears after 0.5 s, and input is allowed a second later so the start effect shows
@@ -563,8 +563,8 @@ public class GuiManger : MonoBehaviour {
         Puasebutton.interactable = true;
     }
     /// <summary>
-    /// Resumes ball physics and the clock. It also starts a new GameTime chain, so it must not be
-    /// called while a chain is already running.
+    /// Resumes ball physics and the clock. The running GameTime chain is stopped first, so only one
+    /// chain counts.
     /// </summary>
     public void startTime()
     {
@@ -572,21 +572,27 @@ public class GuiManger : MonoBehaviour {
         Ball.rigidbody.isKinematic = false;
         IsGameTimePause = false;
         IsGameStart = true;
-        StartCoroutine(GameTime());
+        StopCoroutine("GameTime");
+        StartCoroutine("GameTime");
     }
     /// <summary>
     /// Self-rescheduling one-second tick: each pass starts a new copy of itself, so the chain ends
-    /// only when IsGameTimePause is true at the moment a tick runs. startTime starts another chain,
-    /// so resuming before an old tick has run leaves two chains counting together.
+    /// only when IsGameTimePause is true at the moment a tick runs. It is started by name so that
+    /// startTime can stop it.
     /// </summary>
     IEnumerator GameTime()
     {
         yield return new WaitForSeconds(1);
         if (!IsGameTimePause)
         {
-            // _timeValue counts seconds within the minute; it is reset to 0 only after reaching
-            // 60, so "60" is shown for one tick before the minute rolls over.
+            // _timeValue counts seconds within the minute; at 60 the minute rolls over before the
+            // time is shown.
             _timeValue++;
+            if (_timeValue == 60) 
+            {
+                _timeValue = 0;
+                _mintues++;
+            }
             if (_timeValue < 10)
             {
                 _sec = "0" + _timeValue;
@@ -620,12 +626,7 @@ public class GuiManger : MonoBehaviour {
             {
                 _mintues = 0;
             }
-            if (_timeValue == 60) 
-            {
-                _timeValue = 0;
-                _mintues++;
-            }
-            StartCoroutine(GameTime());
+            StartCoroutine("GameTime");
         }
     }
     /// <summary>
@@ -774,8 +775,7 @@ public class GuiManger : MonoBehaviour {
         Application.LoadLevel(0);
     }
     /// <summary>
-    /// Magnetic power lasts 10 seconds from pickup; a second pickup starts another timer, and the
-    /// first to finish turns the power off.
+    /// Magnetic power lasts 10 seconds from the last pickup; each pickup restarts the timer.
     /// </summary>
     IEnumerator MegnaticPowerFalse()
     {

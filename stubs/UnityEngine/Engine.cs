@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float frameTime = 0.02f;
+        public const double frameTime = 0.02;
         public static List<GameObject> objects = new List<GameObject>();
         public static bool quit;
         internal static double time;
