@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -60,14 +61,11 @@ namespace UnityEngine
             StartPending();
             down = pressed;
             pressed = null;
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects.Where(o => o.activeSelf).ToArray())
             {
-                foreach (Component component in go.components.ToArray())
+                foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToArray())
                 {
-                    if (go.activeSelf && component is MonoBehaviour)
-                    {
-                        ((MonoBehaviour)component).Call("Update");
-                    }
+                    behaviour.Call("Update");
                 }
             }
             foreach (Routine routine in routines.ToArray())
