@@ -42,20 +42,13 @@ public static class Program
                 Array items = Array.CreateInstance(type, ArraySizes[field.Name]);
                 for (int i = 0; i < items.Length; i++)
                 {
-                    items.SetValue(Make(type, field.Name + "[" + i + "]"), i);
+                    items.SetValue(Make(type, field.Name + "[" + i + "]", Hidden.Contains(field.Name)), i);
                 }
                 field.SetValue(gui, items);
             }
             else
             {
-                field.SetValue(gui, Make(type, field.Name));
-            }
-            if (Hidden.Contains(field.Name))
-            {
-                foreach (object item in field.FieldType.IsArray ? (Array)field.GetValue(gui) : new[] { field.GetValue(gui) })
-                {
-                    (item as GameObject ?? ((Component)item).gameObject).SetActive(false);
-                }
+                field.SetValue(gui, Make(type, field.Name, Hidden.Contains(field.Name)));
             }
         }
         gui.Ball.AddComponent<Rigidbody>();
@@ -85,19 +78,13 @@ public static class Program
         new GameObject("AdsManager").AddComponent<AdsManager>();
     }
 
-    static object Make(Type type, string name)
+    static object Make(Type type, string name, bool hidden)
     {
-        if (type == typeof(GameObject))
+        if (type == typeof(GameObject) || type.IsSubclassOf(typeof(Component)))
         {
-            return new GameObject(name);
-        }
-        if (type == typeof(Transform))
-        {
-            return new GameObject(name).transform;
-        }
-        if (type.IsSubclassOf(typeof(Component)))
-        {
-            return new GameObject(name).AddComponent(type);
+            GameObject go = new GameObject(name);
+            go.SetActive(!hidden);
+            return type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.AddComponent(type);
         }
         UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
         asset.name = name;
