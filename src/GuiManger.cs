@@ -104,6 +104,7 @@ public class GuiManger : MonoBehaviour {
     public GameObject but2;
     public GameObject but3;
     private bool isPauseSetting = false;
+    private bool isSaveSpeedRun = false;
     public bool IsExitflag = false;
     public bool isSaveFacebook;
     void Start () {
@@ -194,6 +195,7 @@ public class GuiManger : MonoBehaviour {
             GameoverHighlevel.text = high_level.ToString();
             Total_coin = PlayerPrefs.GetInt("TotalCoin");
             CoinText.text = Total_coin.ToString();
+            Best_Time = PlayerPrefs.GetInt("BTime");
         }
         else
         {
@@ -696,19 +698,23 @@ public class GuiManger : MonoBehaviour {
             {
                 // Once the saved speed is reached, normal level-ups resume on the next tick.
                 isSaveme_Time = false;
+                isSaveSpeedRun = false;
             }
     }
     /// <summary>
-    /// Called on every timer tick while isSaveme_Time is set. Each call while speed is still below
-    /// the saved value starts another SaveSpeed1 chain, so several chains can add speed in
-    /// parallel.
+    /// Called on every timer tick while isSaveme_Time is set. While speed is still below the saved
+    /// value, one SaveSpeed1 chain is started; isSaveSpeedRun keeps a second one from starting.
     /// </summary>
     void GameoverSaveMe()
     {
         Debug.Log(SpeedSave);
         if (GameSpeed < current_Speed)
         {
-            StartCoroutine(SaveSpeed1());
+            if (!isSaveSpeedRun)
+            {
+                isSaveSpeedRun = true;
+                StartCoroutine(SaveSpeed1());
+            }
         }
         else
         {
@@ -785,7 +791,7 @@ public class GuiManger : MonoBehaviour {
         MegnaticPower = false;
     }
     /// <summary>
-    /// Entry to the continue offer: saves the current speed, resets speed, ball speed and
+    /// Entry to the continue offer: saves the current speed, resets speed, ball speed, gravity and
     /// bounciness to their starting values, and starts the 5 second countdown that ends in game
     /// over unless the player pays.
     /// </summary>
@@ -800,7 +806,7 @@ public class GuiManger : MonoBehaviour {
         current_Speed = GUIManagerInstance.GameSpeed;
         GameSpeed = 1;
         BallSpeed = 1000;
-        Physics.gravity.Set(0, -9, 0);
+        Physics.gravity = new Vector3(0, -9, 0);
         Ball.GetComponent<Collider>().material.bounciness = 0.6f;
     }
     /// <summary>
@@ -868,7 +874,8 @@ public class GuiManger : MonoBehaviour {
             }
             if (PlayerTime > Best_Time)
             {
-                best_TimeText.text = Best_Time.ToString();
+                best_TimeText.text = PlayerTime.ToString();
+                PlayerPrefs.SetInt("BTime", (int)PlayerTime);
             }
             // The coin total is saved on every game over, including coins collected and coins
             // spent on a continue.

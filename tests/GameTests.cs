@@ -417,13 +417,16 @@ public class GameTests
         Assert.False(gui.GameOver_panal.activeSelf);
         Assert.Equal("00:07", gui.TimeText.text);
         Run("wait 6");
-        Assert.True(gui.GameSpeed > 1f && gui.GameSpeed < 1.5f);
+        Assert.Equal(1.01f, gui.GameSpeed, 4);
+        Run("wait 10");
+        Assert.Equal(1.02f, gui.GameSpeed, 4);
     }
 
     [Fact]
     public void GameOverShowsResultsAndKeepsOnlyBetterBests()
     {
         Play();
+        gui.PlayerTime = 31;
         Run("hit OpstDmd", "wait 30");
         string output = Run("fall", "wait 5");
         Assert.True(gui.GameOver_panal.activeSelf);
@@ -431,15 +434,17 @@ public class GameTests
         Assert.Equal("00:31", gui.GameOverTime.text);
         Assert.Equal("1", gui.GameoverHighlevel.text);
         Assert.Contains("interstitial", output);
-        Assert.Equal(new[] { 5, 1 }, new[] { PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("LevelUp") });
+        Assert.Equal("31", gui.best_TimeText.text);
+        Assert.Equal(new[] { 5, 1, 31 }, new[] { PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("LevelUp"), PlayerPrefs.GetInt("BTime") });
         Run("Close_GameOVer");
         Assert.False(gui.GameOver_panal.activeSelf);
 
         Run("HomeButt", "PlayButton", "wait 1", "hit OpsRuby", "hit Coin");
+        gui.PlayerTime = 5;
         GameOver();
         Assert.Equal("5", gui.BestScore.text);
         Assert.Equal("1", gui.GameoverHighlevel.text);
-        Assert.Equal(new[] { 5, 1, 1 }, new[] { PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("LevelUp"), PlayerPrefs.GetInt("TotalCoin") });
+        Assert.Equal(new[] { 5, 1, 1, 31 }, new[] { PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("LevelUp"), PlayerPrefs.GetInt("TotalCoin"), PlayerPrefs.GetInt("BTime") });
     }
 
     [Fact]
