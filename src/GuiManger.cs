@@ -897,7 +897,7 @@ public class GuiManger : MonoBehaviour {
         {
             isSaveme = true;
             Ball.transform.rigidbody.useGravity = true;
-            Ball.transform.rigidbody.isKinematic = false; ;
+            Ball.transform.rigidbody.isKinematic = false;
             // The camera jumps to the ball's current height so play resumes where the ball
             // stopped.
             camera.position = new Vector3(camera.position.x, Ball.transform.position.y, camera.position.z);
