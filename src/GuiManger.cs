@@ -390,7 +390,7 @@ public class GuiManger : MonoBehaviour {
             case "SaveMeMsgClose":
                 StartCoroutine(PopBackPanal(SaveMePanal));
                 // The delay matches the 0.5 s close animation in PopBackPanal, with some margin.
-                Invoke("GameOverFun11",0.8f);
+                Invoke("SaveMeMsgCloseFun",0.8f);
             break;
             case "GameOverShare":
                 ScorePostPanal.SetActive(true);
@@ -424,7 +424,7 @@ public class GuiManger : MonoBehaviour {
     /// Called 0.8 s after the continue message closes, so the close animation can finish first. The
     /// continue is offered only when the player can pay its 50 coins.
     /// </summary>
-    void GameOverFun11()
+    void SaveMeMsgCloseFun()
     {
         if(Total_coin >= 50)
         {
