@@ -104,7 +104,7 @@ public class GuiManger : MonoBehaviour {
     public GameObject but2;
     public GameObject but3;
     private bool isPauseSetting = false;
-    private bool isSaveSpeedRun = false;
+    private bool isRestoreSpeedRun = false;
     public bool IsExitflag = false;
     public bool isSaveFacebook;
     void Start () {
@@ -680,7 +680,7 @@ public class GuiManger : MonoBehaviour {
     /// 10 seconds (0.01 game speed, 0.5 ball speed), e.g. from 1.0 to 1.5 takes about 50 steps, or
     /// roughly 8 minutes.
     /// </summary>
-    IEnumerator SaveSpeed1()
+    IEnumerator RestoreSpeed()
     {
         yield return new WaitForSeconds(10);
             if (GameSpeed < current_Speed)
@@ -692,28 +692,28 @@ public class GuiManger : MonoBehaviour {
             Debug.Log("ballGravity" + Ball.collider.material.bounciness);
             Ball.GetComponent<Collider>().material.bounciness -= 0.001f;
                 SpeedTset.text = GameSpeed.ToString();
-                StartCoroutine(SaveSpeed1());
+                StartCoroutine(RestoreSpeed());
             }
             else
             {
                 // Once the saved speed is reached, normal level-ups resume on the next tick.
                 isSaveme_Time = false;
-                isSaveSpeedRun = false;
+                isRestoreSpeedRun = false;
             }
     }
     /// <summary>
     /// Called on every timer tick while isSaveme_Time is set. While speed is still below the saved
-    /// value, one SaveSpeed1 chain is started; isSaveSpeedRun keeps a second one from starting.
+    /// value, one RestoreSpeed chain is started; isRestoreSpeedRun keeps a second one from starting.
     /// </summary>
     void GameoverSaveMe()
     {
         Debug.Log(SpeedSave);
         if (GameSpeed < current_Speed)
         {
-            if (!isSaveSpeedRun)
+            if (!isRestoreSpeedRun)
             {
-                isSaveSpeedRun = true;
-                StartCoroutine(SaveSpeed1());
+                isRestoreSpeedRun = true;
+                StartCoroutine(RestoreSpeed());
             }
         }
         else
@@ -801,7 +801,7 @@ public class GuiManger : MonoBehaviour {
         SaveMEInternalPanal[1].SetActive(false);
         
         StartCoroutine("SaveMePlase");
-        // current_Speed must be read before GameSpeed is reset below, because SaveSpeed1 climbs
+        // current_Speed must be read before GameSpeed is reset below, because RestoreSpeed climbs
         // back up to this value.
         current_Speed = GUIManagerInstance.GameSpeed;
         GameSpeed = 1;
